@@ -256,7 +256,8 @@ namespace SyvoTra.Tests
                 Assert.False(frm.Visible);
                 settings.Reload();
                 Assert.Equal("stock", settings.uname);
-                Assert.Equal("secret", settings.pword);
+                Assert.DoesNotContain("secret", settings.pword);
+                Assert.Equal("secret", new FrmDb().Controls["txtPword"].Text);
             }
             finally
             {
