@@ -169,10 +169,10 @@ namespace SyvoTra
 
                 while (row.Read())
                     {
-                    rec_no = (row).GetString(0);
-                    rec_date = (row).GetString(1);
-                    item_no = (row).GetString(2);
-                    quantity = (row).GetString(3);
+                    rec_no = row.GetString(0);
+                    rec_date = row.GetString(1);
+                    item_no = row.GetString(2);
+                    quantity = row.GetString(3);
                     count++;
 
                     }

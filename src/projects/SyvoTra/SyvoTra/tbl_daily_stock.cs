@@ -169,10 +169,10 @@ namespace SyvoTra
 
                 while (row.Read())
                     {
-                    rec_id = (row).GetString(0);
-                    rec_time = (row).GetString(1);
-                    item_no = (row).GetString(2);
-                    qty = (row).GetString(3);
+                    rec_id = row.GetString(0);
+                    rec_time = row.GetString(1);
+                    item_no = row.GetString(2);
+                    qty = row.GetString(3);
                     count++;
 
                     }

@@ -178,9 +178,9 @@ namespace SyvoTra
 
                 while (row.Read())
                     {
-                    item_no = (row).GetString(0);
-                    description = (row).GetString(1);
-                    unit_price = (row).GetString(2);
+                    item_no = row.GetString(0);
+                    description = row.GetString(1);
+                    unit_price = row.GetString(2);
                     count++;
 
                     }
