@@ -11,10 +11,10 @@ using Xunit;
 
 namespace SyvoTra.Tests
 {
-    // Runs each job against the database loaded from db_lorrotec_stock.sql.
-    public class JobTests
+    // Runs each table class against the database loaded from db_lorrotec_stock.sql.
+    public class TableTests
     {
-        public JobTests()
+        public TableTests()
         {
             foreach (string table in new[] { "tbl_items", "tbl_user", "tbl_temp", "tbl_waste", "tbl_daily_sales", "tbl_daily_stock" })
             {
@@ -22,8 +22,8 @@ namespace SyvoTra.Tests
             }
         }
 
-        // Runs a job and answers each box it opens; returns what the boxes said (a form by its name).
-        static List<string> Boxes(Action job)
+        // Runs the action and answers each box it opens; returns what the boxes said (a form by its name).
+        static List<string> Boxes(Action action)
         {
             var seen = new List<string>();
             var handled = new HashSet<Form>();
@@ -40,7 +40,7 @@ namespace SyvoTra.Tests
             timer.Start();
             try
             {
-                job();
+                action();
             }
             finally
             {
